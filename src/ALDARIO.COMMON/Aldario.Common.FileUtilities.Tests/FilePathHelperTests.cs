@@ -1,0 +1,54 @@
+using System.IO;
+using Xunit;
+
+namespace Aldario.Common.FileUtilities.Tests
+{
+    public class FilePathHelperTests
+    {
+        [Fact]
+        public void GenerateValidFileName_ReplacesInvalidCharsAndTrailingDots()
+        {
+            Assert.Equal("a_b_c_", "a/b\0c...".GenerateValidFileName());
+            Assert.Equal("a-b", "a/b".GenerateValidFileName("-"));
+        }
+
+        [Fact]
+        public void GetUniqueTempFolderPath_GivesAnotherOnceTheFolderExists()
+        {
+            var first = FilePathHelper.GetUniqueTempFolderPath();
+            Assert.Equal(Path.GetTempPath(), Path.GetDirectoryName(first) + Path.DirectorySeparatorChar);
+            Assert.StartsWith("tmp_ALDARIO", Path.GetFileName(first));
+            Assert.False(Directory.Exists(first));
+
+            Directory.CreateDirectory(first);
+            try
+            {
+                var second = FilePathHelper.GetUniqueTempFolderPath();
+                Assert.NotEqual(first, second);
+                Assert.False(Directory.Exists(second));
+            }
+            finally
+            {
+                Directory.Delete(first);
+            }
+        }
+
+        [Fact]
+        public void GetFileNameWithoutExtensionAndGetFileExtension_SplitAtTheDot()
+        {
+            Assert.Equal("Garfield", FilePathHelper.GetFileNameWithoutExtension("Garfield.jpg"));
+            Assert.Equal("jpg", FilePathHelper.GetFileExtension("Garfield.jpg"));
+            Assert.Equal("Garfield", FilePathHelper.GetFileNameWithoutExtension("Garfield"));
+            Assert.Equal("", FilePathHelper.GetFileExtension("Garfield"));
+        }
+
+        [Fact]
+        public void CutPathToCustomLength_KeepsDriveAndLastWholeParts()
+        {
+            const string path = @"C:\Folder#1\Folder#2\fileName.e";
+            Assert.Equal(@"C:\...\Folder#2\fileName.e", FilePathHelper.CutPathToCustomLength(path, 25));
+            Assert.Equal(@"C:\...\Folder#2\fileName.e", FilePathHelper.CutPathToCustomLength(path, 22));
+            Assert.Equal(path, FilePathHelper.CutPathToCustomLength(path, path.Length));
+        }
+    }
+}
