@@ -13,6 +13,17 @@ namespace Aldario.Common.FileUtilities.Tests
         }
 
         [Fact]
+        public void GetRelativePath_GoesFromTheReferenceFolder()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "relative-path-test");
+            var reference = Path.Combine(root, "reference");
+            Assert.Equal(@"sub\file.txt", FilePathHelper.GetRelativePath(Path.Combine(reference, "sub", "file.txt"), false, reference));
+            Assert.Equal(@"..\other\file.txt", FilePathHelper.GetRelativePath(Path.Combine(root, "other", "file.txt"), false, reference));
+            Assert.Equal(@"..\reference", FilePathHelper.GetRelativePath(reference, false, reference));
+            Assert.Equal(".", FilePathHelper.GetRelativePath(reference, true, reference));
+        }
+
+        [Fact]
         public void GetUniqueTempFolderPath_GivesAnotherOnceTheFolderExists()
         {
             var first = FilePathHelper.GetUniqueTempFolderPath();
