@@ -51,6 +51,10 @@ namespace Aldario.Common.FileUtilities.Tests
             Assert.Equal("jpg", FilePathHelper.GetFileExtension("Garfield.jpg"));
             Assert.Equal("Garfield", FilePathHelper.GetFileNameWithoutExtension("Garfield"));
             Assert.Equal("", FilePathHelper.GetFileExtension("Garfield"));
+            Assert.Equal("Garfield.v2", FilePathHelper.GetFileNameWithoutExtension("Garfield.v2.jpg"));
+            Assert.Equal("jpg", FilePathHelper.GetFileExtension("Garfield.v2.jpg"));
+            Assert.Equal(@"C:\my.folder\Garfield", FilePathHelper.GetFileNameWithoutExtension(@"C:\my.folder\Garfield"));
+            Assert.Equal("", FilePathHelper.GetFileExtension(@"C:\my.folder\Garfield"));
         }
 
         [Fact]

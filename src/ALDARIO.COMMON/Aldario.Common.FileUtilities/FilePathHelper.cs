@@ -72,8 +72,8 @@ namespace Aldario.Common.FileUtilities
         /// </summary>
         public static string GetFileNameWithoutExtension(string fileName)
         {
-            var dotIndex = fileName.IndexOf(".", System.StringComparison.Ordinal);
-            var endIndex = dotIndex >= 0 ? dotIndex : fileName.Length;
+            var dotIndex = fileName.LastIndexOf(".", System.StringComparison.Ordinal);
+            var endIndex = dotIndex > fileName.LastIndexOfAny(new[] { '\\', '/' }) ? dotIndex : fileName.Length;
             return fileName.Substring(0, endIndex);
         }
 
@@ -82,8 +82,8 @@ namespace Aldario.Common.FileUtilities
         /// </summary>
         public static string GetFileExtension(string fileName)
         {
-            var dotIndex = fileName.IndexOf(".", System.StringComparison.Ordinal);
-            var startIndex = dotIndex >= 0 ? dotIndex + 1 : fileName.Length;
+            var dotIndex = fileName.LastIndexOf(".", System.StringComparison.Ordinal);
+            var startIndex = dotIndex > fileName.LastIndexOfAny(new[] { '\\', '/' }) ? dotIndex + 1 : fileName.Length;
             return fileName.Substring(startIndex, fileName.Length - startIndex);
         }
 
