@@ -60,10 +60,7 @@ namespace Aldario.Common.FileUtilities
                 pathWithId = tempPath + i;
             }
 
-
-            tempPath = pathWithId;
-
-            return tempPath;
+            return pathWithId;
         }
 
         /// <summary>
@@ -92,7 +89,6 @@ namespace Aldario.Common.FileUtilities
         /// </summary>
         public static string CutPathToCustomLength(string path, int length)
         {
-            var returnvalue = path;
             if (path.Length > length)
             {
                 var beginn = path.Substring(0, 3);
@@ -124,7 +120,7 @@ namespace Aldario.Common.FileUtilities
 
                 return beginn;
             }
-            return returnvalue;
+            return path;
         }
     }
 }
