@@ -93,30 +93,30 @@ namespace Aldario.Common.FileUtilities
             {
                 var beginn = path.Substring(0, 3);
                 var end = path.Substring(path.Length - length + 3, length - 3);
-                var firstChar = path[path.Length - length + 3 - 1];
-                if (firstChar.Equals('\\'))
+                var charBeforeEnd = path[path.Length - length + 3 - 1];
+                if (charBeforeEnd.Equals('\\'))
                 {
                     beginn = beginn + @"...\" + end;
                     return beginn;
                 }
-                var end1 = string.Empty;
-                bool firstTime = false;
+                var endAfterSeparator = string.Empty;
+                bool separatorFound = false;
                 for (int i = 0; i < end.Length; i++)
                 {
-                    if (firstTime == true)
+                    if (separatorFound == true)
                     {
-                        end1 = end1 + end[i];
+                        endAfterSeparator = endAfterSeparator + end[i];
                     }
                     else
                     {
                         if (end[i].ToString().Equals(@"\"))
                         {
-                            firstTime = true;
+                            separatorFound = true;
 
                         }
                     }
                 }
-                beginn = beginn + @"...\" + end1;
+                beginn = beginn + @"...\" + endAfterSeparator;
 
                 return beginn;
             }
